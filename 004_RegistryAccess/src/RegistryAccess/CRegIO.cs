@@ -1,0 +1,352 @@
+using System;
+using System.IO;
+using Microsoft.Win32;
+using custom_exception;
+
+namespace RegistryAccess
+{
+	internal class CRegIO
+	{
+		// Hive keys for GetRegValue & SetRegValue
+		internal const uint UILOCALMACHINE=1;
+		internal const uint UICURRENTUSER=2;
+
+		internal const string STRREGPATHTRANSMITOFFSET = @"Software\Pritatro\BEACON CPS";
+		internal const string STRREGNAMETRANSMITOFFSET = "TransmitOffset";
+
+		// Common reg location to store all information pertaining to custom report
+		internal const string STRREGPATHCUSTOMREPORTINFORMATION = @"Software\Pritatro\BEACON CPS";
+
+		//Used to store all Matrix data
+		internal const string STRREGPATHMATRIX = @"Software\Pritatro\BEACON CPS";
+
+		//Stores Language selection
+		internal const string STRREGNAMECURRENTLANGUAGE = "CurrentLanguage";
+
+		//Stores the Port to which the
+		//User's Connected
+		internal const string STR_REG_NAME_COM = "COMPort";
+		internal const string AUTO_DETECT_COM = "AutoDetectCOM";
+		//Stores the Name of the View
+		internal const string STRREGNAMECURRENTVIEW = "CurrentView";
+
+		//Stores the Maximum Number of Entries
+		//in Recent File List
+		internal const string STRREGNAMEMAXENTRYMRU = "MaxEntryMRU";
+
+		//Scope of Maximum entries in the
+		//Maximum Number of Entries
+		//in Recent File List 
+		internal const int IMAXMRUNUMBER = 8;
+
+		//Stores the Context Help Setting
+		internal const string STRREGNAMESHOWCONTEXTHELP = "ShowContextHelp";
+
+		//Stores the Last Folder from which a file was Opened.
+		internal const string STRREGNAMEDEFAULTFOLDERPATH ="DefaultFolderPath";
+
+		//Stores the installation Path
+		internal const string STRREGNAMEINSTALLPATH =  "InstallPath";
+
+		//Stores the Sound Setting
+		internal const string STRREGNAMEPLAYSOUND = "PlaySound";
+
+		//Default Folder for Views if path is not provided
+		internal const string STRCUSTOMVIEWFOLDER ="views";
+
+		//Stores the Clone Radio Identity Setting
+		internal const string STRREGNAMECLONERADIOIDENTITY = "CloneRadioIdentity";
+
+		//Stores the Path where most recently used Files is saved
+		internal const string STRREGPATHMRU = @"Software\Pritatro\BEACON CPS\Recent File List";
+
+		//Stores the Path where the Setting is saved
+		internal const string STRREGPATHSETTINGS = @"Software\Pritatro\BEACON CPS\Settings";
+
+
+		//Stores the Height of the in Beacon Screen
+		internal const string STRREGNAMEHEIGHT="Height";
+
+		//Stores the Width of the on Screen
+		internal const string STRREGNAMEWIDTH="Width";
+
+		//Stores the Left of the on Screen
+		internal const string STRREGNAMELEFT = "Left";
+
+		//Stores the Top of the on Screen
+		internal const string STRREGNAMETOP = "Top";
+
+		//Stores the state of the on Form
+		internal const string STRREGNAMEFORMSTATE = "FormWindowState";
+
+		//Stores the Path where the Custom View Settings are StoreD
+		internal const string STRREGPATHVIEWS = @"Software\Pritatro\BEACON CPS\Views";
+
+		//Stores the Standard Basic View Name
+		internal const string STRREGNAMEBASICVIEW = "Basic_View";
+
+		//Stores the Standard Expert View Name
+		internal const string STRREGNAMEEXPERTVIEW = "Expert_View";
+
+		//Stores the View Name
+		internal const string STRREGNAMEVIEWNAME = "ViewName";
+
+		//Stores the View Resource
+		internal const string STRREGNAMEVIEWRESOURCE = "ViewResource";
+
+		//Stores the Language File
+		internal const string STRREGPATHLANGUAGE = @"Software\Pritatro\BEACON CPS\Language";
+
+		//Stores The Display Name
+		internal const string STRREGNAMEDISPLAYNAME = "DisplayName";
+
+		//Stores the GUI Resource for a Given Language
+		internal const string STRREGNAMEGUIRESOURCE = "GUIResource";
+
+		//Stores the Help File(Chm) for a Given Language
+		internal const string STRREGNAMEHELPFILENAME = "HelpFileName";
+
+		//Stores the Help File(XML) for a Given Language
+		internal const string STRREGNAMEHELPXMLFILENAME = "HelpXMLFileName";
+
+		// Stores the Custom Report Information
+		internal const string STRREGNAMECUSTOMREPORTINFORMATION = "CustomReportInformation";
+
+		//Stores the Right to Left Language Flag
+		internal const string STRREGNAMERTL = "RightToLeftLayout";
+
+		//Stores the Dealer Information Left Pane(1st Column) for a given language
+		internal const string STRREGNAMEDEALERINFOLEFT = "DealerInfoLeft";
+
+		//Stores the Dealer Information Middle Pane(2nd Column) for a given language
+		internal const string STRREGNAMEDEALERINFOMIDDLE = "DealerInfoMiddle";
+
+		//Stores the Dealer Information Right Pane(3rd Column) for a given language
+		internal const string STRREGNAMEDEALERINFORIGHT = "DealerInfoRight";
+
+		//Stores the Language Ready to Select
+		internal const string STRREGNAMELANGUAGESELECTION = "LanguageName";
+
+		//"Generic Function to Set the Registry Value"
+		internal static void SetRegValue(string strRegPath, string strRegName, object objRegValue, string strRegSubPath, uint uiHKey)
+		{
+			uint errorID=0;
+			if(strRegSubPath!=null && ""!=strRegSubPath)
+			{
+				strRegPath=strRegPath+@"\"+strRegSubPath;
+			}
+			RegistryKey hKey = null;
+			switch(uiHKey)
+			{
+				case UILOCALMACHINE:
+					hKey=Microsoft.Win32.Registry.LocalMachine;
+					break;
+				case UICURRENTUSER:
+					hKey=Microsoft.Win32.Registry.CurrentUser;
+					break;
+				default:
+					hKey=Microsoft.Win32.Registry.CurrentUser;
+					break;
+			}
+			try
+			{
+				hKey=hKey.OpenSubKey(strRegPath,true);
+				hKey.SetValue(strRegName,objRegValue);
+			}
+			catch(System.NullReferenceException)
+			{
+				errorID=1368;
+			}
+			catch(System.ArgumentException)
+			{
+				errorID=1369;
+			}
+			catch(System.FormatException)
+			{
+				errorID=1370;	
+			}
+			if(errorID!=0)
+			{
+					CCustomException ex = CCustomExceptionHandler.CreateException(errorID&0xFFFF, 
+						"RegistryAccess.CRegIO" ,"SetRegValue" , 
+						Environment.StackTrace.ToString());
+					throw ex;
+			}
+		}
+
+
+		//"Generic Function to Get the Registry Value. It first looks in the specified HKey
+		//and, if the value is not found there, in LocalMachine."
+		internal static void GetRegValue(string strRegPath, string strRegName, out object objRegValue, string strRegSubPath, uint uiHKey)
+		{
+			objRegValue = null;
+			if(strRegSubPath!=null && ""!=strRegSubPath)
+			{
+				strRegPath=strRegPath+@"\"+strRegSubPath;
+			}
+			Microsoft.Win32.RegistryKey hKey = null;
+			switch(uiHKey)
+			{
+				case UILOCALMACHINE:
+					hKey=Microsoft.Win32.Registry.LocalMachine;
+					break;
+				case UICURRENTUSER:
+					hKey=Microsoft.Win32.Registry.CurrentUser;
+					break;
+				default:
+					hKey=Microsoft.Win32.Registry.CurrentUser;
+					break;
+			}
+			bool bStatus = true;
+			try
+			{
+				hKey=hKey.OpenSubKey(strRegPath);
+				objRegValue = hKey.GetValue(strRegName);
+				if(null==objRegValue)
+					bStatus = false;
+			}
+			catch(Exception)
+			{
+				bStatus = false;
+			}
+
+			if(bStatus)
+				return;
+
+			uint errorID=0;
+			try
+			{
+				hKey = Microsoft.Win32.Registry.LocalMachine;
+				hKey = hKey.OpenSubKey(strRegPath);
+				objRegValue = hKey.GetValue(strRegName);
+				if(null==objRegValue)
+				{
+					errorID=1369;
+				}
+			}
+			catch(System.NullReferenceException)
+			{
+				errorID=1368;
+			}
+			catch(System.ArgumentException)
+			{
+				errorID=1369;
+			}
+			catch(System.FormatException)
+			{
+				errorID=1370;	
+			}
+			if(errorID!=0)
+			{
+				CCustomException ex = CCustomExceptionHandler.CreateException(errorID&0xFFFF, 
+					"RegistryAccess.CRegIO" ,"GetRegValue" , 
+					Environment.StackTrace.ToString());
+				throw ex;
+			}
+		}
+
+		internal static Microsoft.Win32.RegistryKey  CreateRegKey(string strKeyPath,string strKeyName)
+		{
+			RegistryKey hKey = null;
+			uint errorID=0;
+			string QuestionMarkPath = strKeyPath + @"\" + strKeyName;
+			try
+			{
+				hKey = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(QuestionMarkPath);
+				if(hKey!=null)
+				{
+					return hKey;
+				}
+				else
+				{
+					errorID=1374;
+				}
+			}
+			catch(Exception)
+			{
+				errorID=1374;
+			}
+			if(errorID!=0)
+			{
+				CCustomException ex = CCustomExceptionHandler.CreateException(errorID&0xFFFF, 
+					"RegistryAccess.CRegIO" ,"CreateRegKey" , 
+					Environment.StackTrace.ToString());
+				throw ex;
+			}
+			return hKey;
+		}
+
+		internal static void MergeRegValuesToCurrentUserHive(string strKeyPath,string strKeyName)
+		{	
+			try
+			{
+				Microsoft.Win32.Registry.CurrentUser.OpenSubKey(strKeyPath,true).CreateSubKey(strKeyName);
+			}
+			catch(Exception)
+			{
+			}
+			string QuestionMarkSubPath = strKeyPath +@"\"+strKeyName;
+			string[] ValueNames = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(QuestionMarkSubPath).GetValueNames();
+ 
+			foreach (string strValueName in ValueNames)
+			{
+				Object value = null;
+
+				bool bStatus = true;
+				try
+				{
+					value = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(QuestionMarkSubPath).GetValue(strValueName);
+					if(null==value)
+						bStatus = false;
+				}
+				catch(Exception)
+				{
+					bStatus = false;
+				}
+
+				if(bStatus == false)
+				{
+					Object newValue = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(QuestionMarkSubPath).GetValue(strValueName);
+					Microsoft.Win32.Registry.CurrentUser.OpenSubKey(QuestionMarkSubPath,true).SetValue(strValueName,newValue);
+				}
+			}
+		}		
+
+		internal static void MergeSubKeysToCurrentUserHive(string strKeyPath,string strKeyName)
+		{	
+			try
+			{	
+				Microsoft.Win32.Registry.CurrentUser.OpenSubKey(strKeyPath,true).CreateSubKey(strKeyName);				
+			}
+			catch(Exception)
+			{
+			}
+			string QuestionMarkSubPath = strKeyPath+@"\"+strKeyName;
+			string[] SubKeys = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(QuestionMarkSubPath).GetSubKeyNames(); 
+			foreach (string strSubKey in SubKeys)
+			{
+				try
+				{
+					Microsoft.Win32.Registry.CurrentUser.OpenSubKey(QuestionMarkSubPath,true).CreateSubKey(strSubKey);					
+				}
+				catch(Exception)
+				{
+				}
+				
+				MergeRegValuesToCurrentUserHive(QuestionMarkSubPath,strSubKey);	
+			}
+		}
+		
+		internal static void MergeAllSubKeysAndRegValues(string strKeyPath,string strKeyName)
+		{
+			string QuestionMarkSubPath = strKeyPath + @"\" + strKeyName;			
+			Microsoft.Win32.Registry.CurrentUser.CreateSubKey(QuestionMarkSubPath);
+			MergeRegValuesToCurrentUserHive(strKeyPath,strKeyName);
+			string[] SubKeys = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(QuestionMarkSubPath).GetSubKeyNames();
+			foreach (string strSubKey in SubKeys)
+			{
+				MergeAllSubKeysAndRegValues(QuestionMarkSubPath,strSubKey);
+			}
+		}
+	}
+}
