@@ -482,6 +482,7 @@ namespace CustomDataGrid
                         col.DisableEnableEdit += new CustomDataGrid.ControlFocusEvent(this.DisableEnableEditHandler);
                         col.ControlEnter -= new CustomDataGrid.ControlEvent(this.ControlEnterHandler);
                         col.ControlEnter += new CustomDataGrid.ControlEvent(this.ControlEnterHandler);
+                        col.CurrentCellLeave += new FormatCellEventHandler(this.SaveEditedText);
 
                         tableStyle.GridColumnStyles.Add(col);
                         ((TextBoxBase)col.TextBox).AutoSize = true;
@@ -589,6 +590,7 @@ namespace CustomDataGrid
                         col.DisableEnableEdit += new CustomDataGrid.ControlFocusEvent(this.DisableEnableEditHandler);
                         col.ControlEnter -= new CustomDataGrid.ControlEvent(this.ControlEnterHandler);
                         col.ControlEnter += new CustomDataGrid.ControlEvent(this.ControlEnterHandler);
+                        col.ChangeSpinValue += new FormatCellEventHandler(this.SaveEditedText);
                         col.IsUpDown = true;
 
                         if (CtrlArray[x].Height > this.preferredRowHeight)
@@ -1699,7 +1701,7 @@ namespace CustomDataGrid
 
             if (e.Button == (MouseButtons)WS_HSCROLL)
             {
-                if (hitTestInfo.Row <= this.freezingRowUpto)
+                if (hitTestInfo.Row >= 0 && hitTestInfo.Row <= this.freezingRowUpto)
                 {
                     this.ClearSelectedItems();
                     this.Invalidate();
@@ -1834,6 +1836,7 @@ namespace CustomDataGrid
             }
 
             isClickDownRowHeader = false;
+            isDragDrop = false;
             draggedRowImages.Clear();
             base.OnMouseUp(e);
             this.Invalidate();
@@ -3338,6 +3341,17 @@ namespace CustomDataGrid
             System.Data.DataRow aRow = this.tableData.Rows[e.Row];
 
             aRow[e.Column] = ((CustomDataGridComboBoxColumn)sender).TextBox.Text;
+        }
+
+        /// <summary>
+        /// Writes the text that a cell's editor changed into the table.
+        /// </summary>
+        private void SaveEditedText(object sender, DataGridFormatCellEventArgs e)
+        {
+            if (this.textStringChanged)
+            {
+                this.tableData.Rows[e.Row][e.Column] = e.EditString;
+            }
         }
 
         #endregion
