@@ -186,23 +186,6 @@ namespace Program.Tests
             grid.Up(point, MouseButtons.Right);
         }
 
-        private static void Xdotool(string arguments)
-        {
-            System.Diagnostics.Process.Start("xdotool", arguments).WaitForExit();
-            for (int i = 0; i < 20; i++)
-            {
-                Application.DoEvents();
-                System.Threading.Thread.Sleep(10);
-            }
-        }
-
-        private void ClickWith(string key, Point point)
-        {
-            Xdotool("search --name CustomDataGridTests windowfocus keydown " + key);
-            try { grid.Click(point); }
-            finally { Xdotool("keyup " + key); }
-        }
-
         [Fact]
         public void RowHeadersAndKeysSelectRows()
         {
@@ -210,9 +193,9 @@ namespace Program.Tests
             grid.Click(RowHeader(0));
             Assert.Equal("0", Selected());
             Assert.True(grid.IsSelected(0));
-            ClickWith("ctrl", RowHeader(2));
+            KeyState.Hold(form.Text, "ctrl", () => grid.Click(RowHeader(2)));
             Assert.Equal("0,2", Selected());
-            ClickWith("shift", RowHeader(0));
+            KeyState.Hold(form.Text, "shift", () => grid.Click(RowHeader(0)));
             Assert.Equal("0,1,2", Selected());
 
             grid.Click(RowHeader(0));

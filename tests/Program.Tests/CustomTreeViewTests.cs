@@ -50,16 +50,6 @@ namespace Program.Tests
             return string.Join(",", (string[])texts.ToArray(typeof(string)));
         }
 
-        private static void Xdotool(string arguments)
-        {
-            System.Diagnostics.Process.Start("xdotool", arguments).WaitForExit();
-            for (int i = 0; i < 20; i++)
-            {
-                Application.DoEvents();
-                System.Threading.Thread.Sleep(10);
-            }
-        }
-
         [Fact]
         public void AddHelperBuildsTheTreeAndClickAddRaisesAdd()
         {
@@ -94,14 +84,10 @@ namespace Program.Tests
         {
             tree.m_NodesForMultipleSelection.Add(root);
             tree.Click(gamma);
-            Xdotool("search --name CustomTreeViewTests windowfocus keydown ctrl");
-            try { tree.Click(beta); }
-            finally { Xdotool("keyup ctrl"); }
+            KeyState.Hold(form.Text, "ctrl", () => tree.Click(beta));
             Assert.Equal("Gamma,Beta", Texts(tree.SelectedNodes));
 
-            Xdotool("search --name CustomTreeViewTests windowfocus keydown shift");
-            try { tree.Click(alpha); }
-            finally { Xdotool("keyup shift"); }
+            KeyState.Hold(form.Text, "shift", () => tree.Click(alpha));
             Assert.Equal("Gamma,Alpha", Texts(tree.SelectedNodes));
         }
 
