@@ -53,7 +53,6 @@ namespace Program.Tests
         {
             form.Controls.Add(grid);
             form.Controls.Add(other);
-            form.Show();
             mode.Items.AddRange(new object[] { "Analog", "Digital" });
             grid.StringAlignment = new ArrayList { HorizontalAlignment.Left, HorizontalAlignment.Center, HorizontalAlignment.Left, HorizontalAlignment.Right };
             ArrayList rows = new ArrayList
@@ -66,6 +65,10 @@ namespace Program.Tests
             grid.DefaultDataRow = new ArrayList { "New", false, "Analog", 0 };
             grid.DatagridHasModified += (sender, e) => modified.Add(e.Row + "," + e.Column);
             table = (DataTable)grid.DataSource;
+            // Shown and activated by a message loop, as the program shows it.
+            ApplicationContext start = new ApplicationContext(form);
+            form.Shown += (sender, e) => start.ExitThread();
+            Application.Run(start);
             Pump();
         }
 
@@ -131,16 +134,29 @@ namespace Program.Tests
             Pump();
         }
 
+        // Clicks a cell with the real mouse.
+        private void ClickCell(int row, int column)
+        {
+            grid.CanEditCells = true;
+            KeyState.Click(grid, Cell(row, column));
+        }
+
         [Fact]
         public void TextEditorWritesTheTable()
         {
-            Edit(1, 0);
+            ClickCell(1, 0);
             Assert.True(name.Visible && name.Focused);
-            name.Text = "Renamed";
-            other.Focus();
-            Pump();
-            Assert.Equal("Ch1,Renamed,Ch3", Column(0));
+            KeyState.Xdotool("key ctrl+a");
+            KeyState.Xdotool("type --delay 60 Zeta");
+            ClickCell(2, 2);
+            Assert.Equal("Ch1,Zeta,Ch3", Column(0));
             Assert.Contains("1,0", modified);
+
+            ClickCell(2, 0);
+            KeyState.Xdotool("key ctrl+a");
+            KeyState.Xdotool("type --delay 60 Eta");
+            KeyState.Xdotool("key Tab");
+            Assert.Equal("Ch1,Zeta,Eta", Column(0));
         }
 
         [Fact]
@@ -157,14 +173,25 @@ namespace Program.Tests
         [Fact]
         public void ComboBoxWritesTheTable()
         {
-            Edit(2, 2);
+            ClickCell(2, 2);
             Assert.True(mode.Visible && mode.Focused);
             Assert.Equal("Analog", mode.Text);
-            mode.SelectedIndex = 1;
-            grid.Click(Cell(0, 0));
-            Pump();
+            modified.Clear();
+            KeyState.Xdotool("key Down");
+            ClickCell(0, 0);
             Assert.Equal("Analog,Digital,Digital", Column(2));
             Assert.Contains("2,2", modified);
+        }
+
+        [Fact]
+        public void ComboCellLeftWithoutAChoiceKeepsItsValue()
+        {
+            grid.ReadOnlyCells.Add(new CellPosition(2, 2));
+            ClickCell(1, 2);
+            Assert.Equal("Digital", mode.Text);
+            ClickCell(2, 2);
+            ClickCell(0, 0);
+            Assert.Equal("Analog,Digital,Analog", Column(2));
         }
 
         [Fact]
@@ -310,12 +337,16 @@ namespace Program.Tests
         public void ReadOnlyCellIsShadedAndDoesNotEdit()
         {
             grid.ReadOnlyCells.Add(new CellPosition(1, 3));
+            grid.ReadOnlyCells.Add(new CellPosition(1, 0));
             grid.Refresh();
             Bitmap image = new Bitmap(grid.Width, grid.Height);
             grid.DrawToBitmap(image, new Rectangle(0, 0, grid.Width, grid.Height));
-            Rectangle readOnly = grid.GetCellBounds(1, 3), editable = grid.GetCellBounds(0, 3);
-            Assert.Equal(grid.HeaderBackColor.ToArgb(), image.GetPixel(readOnly.X + 2, readOnly.Y + 2).ToArgb());
-            Assert.Equal(Color.White.ToArgb(), image.GetPixel(editable.X + 2, editable.Y + 2).ToArgb());
+            foreach (int column in new[] { 3, 0 })
+            {
+                Rectangle readOnly = grid.GetCellBounds(1, column), editable = grid.GetCellBounds(0, column);
+                Assert.Equal(grid.HeaderBackColor.ToArgb(), image.GetPixel(readOnly.X + 2, readOnly.Y + 2).ToArgb());
+                Assert.Equal(Color.White.ToArgb(), image.GetPixel(editable.X + 2, editable.Y + 2).ToArgb());
+            }
 
             Edit(1, 3);
             Assert.False(power.Visible && power.Focused);
@@ -343,6 +374,13 @@ namespace Program.Tests
             Assert.Equal(new DataGridCell(0, 2), grid.CurrentCell);
             grid.Press(Keys.Shift | Keys.Tab);
             Assert.Equal(new DataGridCell(0, 0), grid.CurrentCell);
+
+            grid.ReadOnlyCells.Add(new CellPosition(1, 1));
+            grid.Click(RowHeader(1));
+            Assert.Equal("1", Selected());
+            grid.Press(Keys.Tab);
+            Assert.Equal(new DataGridCell(1, 2), grid.CurrentCell);
+            Assert.True(mode.Visible);
         }
 
         [Fact]

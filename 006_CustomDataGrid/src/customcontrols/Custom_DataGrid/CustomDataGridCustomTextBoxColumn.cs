@@ -72,6 +72,7 @@ namespace CustomDataGrid
 		    textBoxControl.TextChanged +=new EventHandler(CustomTextBoxTextChanged);
 		    textBoxControl.LostFocus -=new EventHandler(CustomTextBoxLostFocus);
 		    textBoxControl.LostFocus +=new EventHandler(CustomTextBoxLostFocus);
+		    textBoxControl.Leave +=new EventHandler(CustomTextBoxLeave);
 
 		    textBoxControl.KeyPress +=new KeyPressEventHandler(CustomTextBoxKeyPress);
 		    textBoxControl.KeyDown +=new KeyEventHandler(CustomTextBoxKeyDown);
@@ -141,7 +142,7 @@ namespace CustomDataGrid
 				{
 					SetTextBoxCellFormat(this,dgFormatCellEventArgs);
 				}
-				g.FillRectangle(new SolidBrush(Color.White),bounds);
+				g.FillRectangle(dgFormatCellEventArgs.BackBrush,bounds);
 					object objString=GetColumnValueAtRow(source,rowNum);
 					string textBoxString;
 					if(objString==null)
@@ -359,6 +360,7 @@ namespace CustomDataGrid
 				textBoxControl.Enter-=new EventHandler(CustomTextBoxEnter);
 				textBoxControl.TextChanged-=new EventHandler(CustomTextBoxTextChanged);
 				textBoxControl.LostFocus-=new EventHandler(CustomTextBoxLostFocus);
+				textBoxControl.Leave-=new EventHandler(CustomTextBoxLeave);
 
 				textBoxControl.KeyPress-=new KeyPressEventHandler(CustomTextBoxKeyPress);
 

@@ -548,6 +548,7 @@ namespace CustomDataGrid
                         col.DisableEnableEdit += new CustomDataGrid.ControlFocusEvent(this.DisableEnableEditHandler);
                         col.ControlEnter -= new CustomDataGrid.ControlEvent(this.ControlEnterHandler);
                         col.ControlEnter += new CustomDataGrid.ControlEvent(this.ControlEnterHandler);
+                        col.LeaveComboCell += new FormatCellEventHandler(this.LeaveComboCell);
 
                         col.IsUpDown = true;
                         tableStyle.GridColumnStyles.Add(col);
@@ -3340,7 +3341,9 @@ namespace CustomDataGrid
         {
             System.Data.DataRow aRow = this.tableData.Rows[e.Row];
 
-            aRow[e.Column] = ((CustomDataGridComboBoxColumn)sender).TextBox.Text;
+            // An empty text box means that the cell is left without a choice.
+            if (((CustomDataGridComboBoxColumn)sender).TextBox.Text.Length > 0)
+                aRow[e.Column] = ((CustomDataGridComboBoxColumn)sender).TextBox.Text;
         }
 
         /// <summary>
@@ -3530,7 +3533,7 @@ namespace CustomDataGrid
                     this.CurrentCell = new DataGridCell(newCell.RowNum, newCell.ColomnNum);
 
                     if (this.CanEditCells && this.IsSelected(this.CurrentCell.RowNumber))
-                        this.TableStyles[0].BeginEdit(this.TableStyles[0].GridColumnStyles[this.CurrentCell.ColumnNumber],
+                        this.BeginEdit(this.TableStyles[0].GridColumnStyles[this.CurrentCell.ColumnNumber],
                                                         this.CurrentCell.RowNumber);
                 }
             }

@@ -78,6 +78,8 @@ namespace CustomDataGrid
             if (e.IsEditable)
             {
                 base.Edit(source, rowNum, bounds, readOnly, instantText, cellIsVisible);
+                // The cell has no editor control, so the grid takes the focus from the previous cell's editor.
+                this.DataGridTableStyle.DataGrid.Focus();
             }
         }
 

@@ -79,6 +79,19 @@ namespace CustomDataGrid
         }
 
         /// <summary>
+        /// The inherited text box of an editor column holds only what its editor chose, and
+        /// an empty one means the cell was left without a choice, so it keeps its value.
+        /// </summary>
+        protected override bool Commit(CurrencyManager dataSource, int rowNum)
+        {
+            if (this.isInheritTextBox && this.TextBox.Text.Length == 0)
+            {
+                return true;
+            }
+            return base.Commit(dataSource, rowNum);
+        }
+
+        /// <summary>
         /// Draws the row's cell into the image of a dragged row.
         /// </summary>
         public void GetCellImage(int row, Graphics g, Rectangle bounds)
