@@ -162,12 +162,22 @@ namespace Program.Tests
         [Fact]
         public void CheckBoxWritesTheTable()
         {
-            Edit(0, 1);
-            grid.Click(Cell(0, 1));
-            grid.Click(Cell(1, 0));
-            Pump();
-            Assert.Equal("False,False,True", Column(1));
-            Assert.Contains("0,1", modified);
+            ClickCell(2, 0);
+            KeyState.Xdotool("key ctrl+a");
+            KeyState.Xdotool("type --delay 60 Kilo");
+            ClickCell(1, 1);
+            KeyState.Xdotool("sleep 0.6"); // two clicks, not a double click
+            ClickCell(1, 1);
+            // The left part of row 0's Name cell, clicked twice.
+            Rectangle first = grid.GetCellBounds(0, 0);
+            KeyState.Click(grid, new Point(first.X + 8, first.Y + first.Height / 2));
+            KeyState.Click(grid, new Point(first.X + 8, first.Y + first.Height / 2));
+            KeyState.Xdotool("key ctrl+a");
+            KeyState.Xdotool("type --delay 60 Lima");
+            ClickCell(2, 2);
+            Assert.Equal("Lima,Ch2,Kilo", Column(0));
+            Assert.Equal("True,True,True", Column(1));
+            Assert.Contains("1,1", modified);
         }
 
         [Fact]

@@ -442,8 +442,6 @@ namespace CustomDataGrid
 
                 int totWidth = 0;
 
-                this.DataSource = tableData;
-
                 fixedColumnWidth = new ArrayList();
                 this.MoveListItem = null;
                 this.currentRowHeight = 0;
@@ -1264,6 +1262,8 @@ namespace CustomDataGrid
 
         protected override void Select(bool directed, bool forward)
         {
+            // Mono selects the control on every mouse click; a click only focuses the grid, as on Windows.
+            if (Control.MouseButtons != MouseButtons.None) { this.Focus(); return; }
             if ((this.ContainsFocus == false) && (tableData.Rows.Count > 0))
             {
                 if (this.CanEditCells == true)
