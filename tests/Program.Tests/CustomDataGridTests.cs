@@ -170,8 +170,9 @@ namespace Program.Tests
             ClickCell(1, 1);
             // The left part of row 0's Name cell, clicked twice.
             Rectangle first = grid.GetCellBounds(0, 0);
-            KeyState.Click(grid, new Point(first.X + 8, first.Y + first.Height / 2));
-            KeyState.Click(grid, new Point(first.X + 8, first.Y + first.Height / 2));
+            Point left = new Point(first.X + 8, first.Y + first.Height / 2);
+            KeyState.Click(grid, left);
+            KeyState.Click(grid, left);
             KeyState.Xdotool("key ctrl+a");
             KeyState.Xdotool("type --delay 60 Lima");
             ClickCell(2, 2);
