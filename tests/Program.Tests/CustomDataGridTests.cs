@@ -295,13 +295,15 @@ namespace Program.Tests
             Assert.True(grid.PasteRows(true, 0, null));
             Assert.Equal("Ch1,Ch1,Ch3,Ch1", Column(0));
             Assert.Equal("True,True,True,True", Column(1));
+            TypeName(2, "Lima");
+            Assert.Equal("Ch1,Ch1,Lima,Ch1", Column(0));
 
             grid.Click(RowHeader(2));
             string cut = grid.GetSelectedText();
             Assert.True(grid.CutRows());
             RightClick(RowHeader(0));
             Assert.True(grid.PasteRows(false, 0, cut));
-            Assert.Equal("Ch1,Ch3,Ch1,Ch1", Column(0));
+            Assert.Equal("Ch1,Lima,Ch1,Ch1", Column(0));
         }
 
         [Fact]
@@ -309,16 +311,25 @@ namespace Program.Tests
         {
             ArrayList moves = new ArrayList();
             grid.IsRowMove = true;
-            grid.Click(RowHeader(1));
             grid.MoveListItem += (sender, from, to) => moves.Add(from + ">" + to);
-            grid.Press(Keys.Control | Keys.Up);
-            Assert.Equal("Ch2,Ch1,Ch3", Column(0));
-            Assert.Equal(new object[] { "1>0" }, moves.ToArray());
-            // Mono's DataGrid stops following the current row once the table is rebuilt, so the
-            // row moves back down from row 0.
-            grid.Press(Keys.Control | Keys.Down);
-            Assert.Equal("Ch1,Ch2,Ch3", Column(0));
-            Assert.Equal(2, moves.Count);
+            KeyState.Click(grid, RowHeader(2));
+            KeyState.Xdotool("key ctrl+Up");
+            KeyState.Xdotool("key ctrl+Up");
+            Assert.Equal("Ch3,Ch1,Ch2", Column(0));
+            Assert.Equal(new object[] { "2>1", "1>0" }, moves.ToArray());
+            TypeName(2, "Kilo");
+            Assert.Equal("Ch3,Ch1,Kilo", Column(0));
+        }
+
+        // Types a name into a row's Name cell with the real mouse and keyboard, then clicks away.
+        private void TypeName(int row, string text)
+        {
+            ClickCell(row, 0);
+            KeyState.Xdotool("sleep 0.6");
+            ClickCell(row, 0);
+            KeyState.Xdotool("key ctrl+a");
+            KeyState.Xdotool("type --delay 60 " + text);
+            ClickCell(0, 2);
         }
 
         [Fact]
@@ -371,9 +382,12 @@ namespace Program.Tests
             grid.Click(header);
             Assert.Equal("Ch1,Ch2,Ch3", Column(0));
             grid.AllowSorting = true;
-            grid.Click(header);
+            KeyState.Click(grid, header);
             Assert.Equal("Ch3,Ch2,Ch1", Column(0));
             Assert.Equal("15,10,5", Column(3));
+            KeyState.Xdotool("sleep 0.6");
+            KeyState.Click(grid, header);
+            Assert.Equal("Ch1,Ch2,Ch3", Column(0));
         }
 
         [Fact]

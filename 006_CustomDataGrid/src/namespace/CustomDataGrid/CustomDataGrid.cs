@@ -842,7 +842,10 @@ namespace CustomDataGrid
                             this.dragRowNumber--;
                     }
                 }
+                // Unbound while the deletions are accepted: Mono's DataGrid would keep its current cell on a row that is gone.
+                this.DataSource = null;
                 tableData.AcceptChanges();
+                this.DataSource = this.tableData;
                 dataSourceModified = true;
                 return true;
             }
@@ -1432,7 +1435,12 @@ namespace CustomDataGrid
                 return;
             }
 
+            // Mono's DataGrid sorts on a header click by the grid's AllowSorting alone, not the table style's;
+            // OnMouseUp sorts here.
+            bool allowSorting = this.AllowSorting;
+            this.AllowSorting = false;
             base.OnMouseDown(e);
+            this.AllowSorting = allowSorting;
 
             if (e.Button == (MouseButtons)WS_VSCROLL)
             {
@@ -2739,6 +2747,8 @@ namespace CustomDataGrid
             }
 
             this.tableData.Rows.Clear();
+            // Unbound while the rows are added back: Mono's DataGrid would move its current cell to rows it has not made yet.
+            this.DataSource = null;
 
             for (int x = 0; x < rowCollect.Count; x++)
             {
@@ -2749,6 +2759,7 @@ namespace CustomDataGrid
                 // Insert Table Data
                 this.tableData.Rows.Add(rowNew);
             }
+            this.DataSource = this.tableData;
         }
 
         /// <summary>
