@@ -23,6 +23,9 @@ namespace Program.Tests
             CCustomException.ParseException(coded, ref id, ref source, ref message, ref trace);
             Assert.Equal(601u, id);
             Assert.Equal(new[] { "Part", "Read failed", "trace" }, new[] { source, message, trace });
+            CCustomException.ParseException(new CCustomException(0, "outer", "605|Unit|Write failed|stack", ""), ref id, ref source, ref message, ref trace);
+            Assert.Equal(605u, id);
+            Assert.Equal(new[] { "Unit", "Write failed", "stack" }, new[] { source, message, trace });
 
             Exception plain;
             try { throw new InvalidOperationException("plain"); }

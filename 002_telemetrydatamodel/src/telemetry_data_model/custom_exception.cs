@@ -157,6 +157,7 @@ namespace custom_exception
                     int iPos = strException.IndexOf("|", 0);
                     if (iPos == -1)
                     {
+                        al.Add(strException);
                         break;
                     }
                     al.Add(strException.Substring(0, iPos));
