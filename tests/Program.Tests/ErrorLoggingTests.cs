@@ -19,7 +19,7 @@ namespace Program.Tests
             Environment.SetEnvironmentVariable("MONO_EVENTLOG_TYPE", "local:" + Path.Combine(Path.GetTempPath(), "ErrorLoggingTests"));
         }
 
-        private static EventLogEntry LogWithLevel(object level)
+        private static EventLogEntry LogWithLevel(object level, uint error)
         {
             RegistryKey key = Registry.LocalMachine.CreateSubKey(CConstant.STRREGPATHERRORLEVEL);
             object previous = key.GetValue(CConstant.STRREGNAMEERRORLEVEL);
@@ -33,7 +33,7 @@ namespace Program.Tests
                 CLogApplicationError logger = new CLogApplicationError(Product);
                 EventLog log = new EventLog("Application");
                 int before = log.Entries.Count;
-                Assert.Equal(0u, logger.LogApplicationError(1363, "Source", "Message", "Trace"));
+                Assert.Equal(0u, logger.LogApplicationError(error, "Source", "Message", "Trace"));
                 Assert.Equal(before + 1, log.Entries.Count);
                 return log.Entries[log.Entries.Count - 1];
             }
@@ -48,13 +48,14 @@ namespace Program.Tests
         }
 
         [Theory]
-        [InlineData(null, EventLogEntryType.Error)]
-        [InlineData(1, EventLogEntryType.Error)]
-        [InlineData(3, EventLogEntryType.Information)]
-        public void LogApplicationErrorWritesOneEntryOfTheConfiguredType(object level, EventLogEntryType expected)
+        [InlineData(null, EventLogEntryType.Error, 1363u)]
+        [InlineData(1, EventLogEntryType.Error, 1363u)]
+        [InlineData(3, EventLogEntryType.Information, 1363u)]
+        [InlineData(1, EventLogEntryType.Error, 0x80004005u)]
+        public void LogApplicationErrorWritesOneEntryOfTheConfiguredType(object level, EventLogEntryType expected, uint error)
         {
-            EventLogEntry entry = LogWithLevel(level);
-            Assert.Equal("1363, Source, Message, Trace", entry.Message);
+            EventLogEntry entry = LogWithLevel(level, error);
+            Assert.Equal(error + ", Source, Message, Trace", entry.Message);
             Assert.Equal(Product, entry.Source);
             Assert.Equal(expected, entry.EntryType);
         }

@@ -44,6 +44,7 @@ namespace ErrorLogging
             {
                 Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(CConstant.STRREGPATHERRORLEVEL);
                 Object returnValue = key.GetValue(CConstant.STRREGNAMEERRORLEVEL);
+                key.Close();
                 uiLevel = (UInt32)(int)returnValue;
             }
             catch (Exception) {
@@ -74,7 +75,7 @@ namespace ErrorLogging
 
                 String strMessageBody = uiError.ToString() + CELConstants.COMMA_SPACE + strSource + CELConstants.COMMA_SPACE + strMessage + CELConstants.COMMA_SPACE + strStackTrace;
 
-               m_objEventLog.WriteEntry(strMessageBody, objEntryType, (Int32)uiError);
+               m_objEventLog.WriteEntry(strMessageBody, objEntryType, (Int32)(uiError & 0xFFFF));
             }
             catch (Exception)
             {
