@@ -115,13 +115,13 @@ namespace CommunicationController.Tests
         }
 
         [Fact]
-        public void BadReadAndUnknownCommandRaiseError594()
+        public void BadReadRaisesTheAdapterErrorAndUnknownCommandError594()
         {
             WithCodeplug("COM3", codeplug =>
             {
                 byte[] data = null;
                 string answer = null;
-                Assert.Equal(594u, Assert.Throws<CCustomException>(() => codeplug.ReadSection(4000, 200, ref data)).ErrorID);
+                Assert.Equal((uint)CCustomException.HRESULT.XCMP_ERROR_RESULT_ISH_OFFSET_OUT_OF_RANGE, Assert.Throws<CCustomException>(() => codeplug.ReadSection(4000, 200, ref data)).ErrorID);
                 Assert.Equal(594u, Assert.Throws<CCustomException>(() => codeplug.IoControl(enumCommand.QUERYRADIOREGION.ToString(), ref answer)).ErrorID);
             });
         }

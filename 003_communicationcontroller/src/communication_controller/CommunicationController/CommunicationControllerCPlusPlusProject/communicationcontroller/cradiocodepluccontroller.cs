@@ -209,6 +209,11 @@ namespace CommunicationController
 				// pCppBuffer has been allocated by the native ReadSection, release it.
 				WrapRadioCodeplug.ReleaseMem(pCppBuffer);
 			}
+			catch(CCustomException)
+			{
+				// keep the error raised above
+				throw;
+			}
 			catch(Exception)
 			{
 				// throw custom exception

@@ -131,7 +131,7 @@ namespace CommunicationController
 		/// <param name="alDeviceList">Information of the connected devices</param>
 		public void ListConnectedDevices(out ArrayList alDeviceList)
 		{
-			m_alDeviceList.Clear();
+			m_alDeviceList = new ArrayList();
 
 			// cast the callback method
 			DAddDeviceInfo pfAddDeviceInfo = new DAddDeviceInfo(this.AddDeviceInfo);
