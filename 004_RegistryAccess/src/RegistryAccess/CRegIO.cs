@@ -152,6 +152,7 @@ namespace RegistryAccess
 			{
 				hKey=hKey.OpenSubKey(strRegPath,true);
 				hKey.SetValue(strRegName,objRegValue);
+				hKey.Close();
 			}
 			catch(System.NullReferenceException)
 			{
@@ -202,6 +203,7 @@ namespace RegistryAccess
 			{
 				hKey=hKey.OpenSubKey(strRegPath);
 				objRegValue = hKey.GetValue(strRegName);
+				hKey.Close();
 				if(null==objRegValue)
 					bStatus = false;
 			}
@@ -219,6 +221,7 @@ namespace RegistryAccess
 				hKey = Microsoft.Win32.Registry.LocalMachine;
 				hKey = hKey.OpenSubKey(strRegPath);
 				objRegValue = hKey.GetValue(strRegName);
+				hKey.Close();
 				if(null==objRegValue)
 				{
 					errorID=1369;
@@ -280,13 +283,15 @@ namespace RegistryAccess
 		{	
 			try
 			{
-				Microsoft.Win32.Registry.CurrentUser.OpenSubKey(strKeyPath,true).CreateSubKey(strKeyName);
+				Microsoft.Win32.Registry.CurrentUser.CreateSubKey(strKeyPath+@"\"+strKeyName).Close();
 			}
 			catch(Exception)
 			{
 			}
 			string QuestionMarkSubPath = strKeyPath +@"\"+strKeyName;
-			string[] ValueNames = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(QuestionMarkSubPath).GetValueNames();
+			RegistryKey hMachineKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(QuestionMarkSubPath);
+			RegistryKey hUserKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(QuestionMarkSubPath,true);
+			string[] ValueNames = hMachineKey.GetValueNames();
  
 			foreach (string strValueName in ValueNames)
 			{
@@ -295,7 +300,7 @@ namespace RegistryAccess
 				bool bStatus = true;
 				try
 				{
-					value = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(QuestionMarkSubPath).GetValue(strValueName);
+					value = hUserKey.GetValue(strValueName);
 					if(null==value)
 						bStatus = false;
 				}
@@ -306,28 +311,33 @@ namespace RegistryAccess
 
 				if(bStatus == false)
 				{
-					Object newValue = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(QuestionMarkSubPath).GetValue(strValueName);
-					Microsoft.Win32.Registry.CurrentUser.OpenSubKey(QuestionMarkSubPath,true).SetValue(strValueName,newValue);
+					Object newValue = hMachineKey.GetValue(strValueName);
+					hUserKey.SetValue(strValueName,newValue);
 				}
 			}
+			hMachineKey.Close();
+			if(hUserKey!=null)
+				hUserKey.Close();
 		}		
 
 		internal static void MergeSubKeysToCurrentUserHive(string strKeyPath,string strKeyName)
 		{	
 			try
 			{	
-				Microsoft.Win32.Registry.CurrentUser.OpenSubKey(strKeyPath,true).CreateSubKey(strKeyName);				
+				Microsoft.Win32.Registry.CurrentUser.CreateSubKey(strKeyPath+@"\"+strKeyName).Close();
 			}
 			catch(Exception)
 			{
 			}
 			string QuestionMarkSubPath = strKeyPath+@"\"+strKeyName;
-			string[] SubKeys = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(QuestionMarkSubPath).GetSubKeyNames(); 
+			RegistryKey hMachineKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(QuestionMarkSubPath);
+			string[] SubKeys = hMachineKey.GetSubKeyNames();
+			hMachineKey.Close();
 			foreach (string strSubKey in SubKeys)
 			{
 				try
 				{
-					Microsoft.Win32.Registry.CurrentUser.OpenSubKey(QuestionMarkSubPath,true).CreateSubKey(strSubKey);					
+					Microsoft.Win32.Registry.CurrentUser.CreateSubKey(QuestionMarkSubPath+@"\"+strSubKey).Close();
 				}
 				catch(Exception)
 				{
@@ -340,9 +350,11 @@ namespace RegistryAccess
 		internal static void MergeAllSubKeysAndRegValues(string strKeyPath,string strKeyName)
 		{
 			string QuestionMarkSubPath = strKeyPath + @"\" + strKeyName;			
-			Microsoft.Win32.Registry.CurrentUser.CreateSubKey(QuestionMarkSubPath);
+			Microsoft.Win32.Registry.CurrentUser.CreateSubKey(QuestionMarkSubPath).Close();
 			MergeRegValuesToCurrentUserHive(strKeyPath,strKeyName);
-			string[] SubKeys = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(QuestionMarkSubPath).GetSubKeyNames();
+			RegistryKey hMachineKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(QuestionMarkSubPath);
+			string[] SubKeys = hMachineKey.GetSubKeyNames();
+			hMachineKey.Close();
 			foreach (string strSubKey in SubKeys)
 			{
 				MergeAllSubKeysAndRegValues(QuestionMarkSubPath,strSubKey);

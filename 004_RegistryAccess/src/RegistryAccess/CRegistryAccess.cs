@@ -180,7 +180,12 @@ namespace RegistryAccess
 			{
 				hKey = Registry.LocalMachine.OpenSubKey(strKeyPath);
 			}
-			return hKey == null ? new string[0] : hKey.GetSubKeyNames();
+			string[] strSubKeys = hKey == null ? new string[0] : hKey.GetSubKeyNames();
+			if (hKey != null)
+			{
+				hKey.Close();
+			}
+			return strSubKeys;
 		}
 
 		#endregion
@@ -320,6 +325,10 @@ namespace RegistryAccess
 			for (int i = 1; hKey != null && hKey.GetValue(STRREGNAMEMRUFILE + i) != null; i++)
 			{
 				arrFileNameList.Add(hKey.GetValue(STRREGNAMEMRUFILE + i));
+			}
+			if (hKey != null)
+			{
+				hKey.Close();
 			}
 		}
 
