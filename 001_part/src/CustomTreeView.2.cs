@@ -73,9 +73,10 @@ namespace CustomTreeView
                     this.ShowContextMenu(ref m);
                     return;
                 case Win32.WM_DESTROY:
+                    base.WndProc(ref m);
                     this.ReleaseHandle();
                     this.subclassed = false;
-                    break;
+                    return;
                 default:
                     break;
             }

@@ -326,7 +326,7 @@ namespace CustomTreeView
 						startTreeNode =  (CustomTreeNode)this.TopNode;
 					}
 	
-					if (startTreeNode.Text[0] == e.KeyValue)
+					if (startTreeNode.Text.Length > 0 && char.ToUpperInvariant(startTreeNode.Text[0]) == e.KeyValue)
 					{
 						CustomTreeNode tempoldNode = m_tCurrentClickedNode;
 						m_tCurrentClickedNode = startTreeNode;
@@ -482,6 +482,7 @@ namespace CustomTreeView
 
 		protected override void OnLostFocus(EventArgs e)
 		{
+			base.OnLostFocus(e);
             graySelectedNodes();
 		}
 
@@ -505,6 +506,7 @@ namespace CustomTreeView
 
 		protected override void OnGotFocus(EventArgs e)
 		{
+			base.OnGotFocus(e);
 			if(m_tCollectionOfNodes==null || m_tCollectionOfNodes.Count==0)
 				return;
 			BeginUpdate();
@@ -573,6 +575,7 @@ namespace CustomTreeView
 					if(m_tCollectionOfNodes == null || (m_tCollectionOfNodes.Count == 0 
 						&& (Shift || Control)))
 					{
+						m_tFirstNode = m_tCurrentClickedNode;
 						base.OnMouseDown(e);
 						return;  
 					}
@@ -1098,10 +1101,10 @@ namespace CustomTreeView
 			//Do the function: Remove the selected node from its parent
 			foreach (CustomTreeNode nd in selectednodes)
 			{
-				nd.Parent.Nodes.Remove(nd);
+				nd.Remove();
 			}
 
-			if(highlightedafterdelete.Text != string.Empty)
+			if(highlightedafterdelete != null && highlightedafterdelete.Text != string.Empty)
 			{
 				if(m_tCollectionOfNodes!=null && m_tCollectionOfNodes.Count>0)
 				{
@@ -1246,7 +1249,7 @@ namespace CustomTreeView
 				{
 					foreach (CustomTreeNode tn in originTNNode)
 					{
-						if(readTNPosition[i] == tn.Position)
+						if(readTNPosition[i] == tn.Position && !tnFolder.Nodes.Contains(tn))
 						{
 							tnFolder.Nodes.Add(tn);
 							break;

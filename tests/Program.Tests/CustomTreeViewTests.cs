@@ -94,6 +94,9 @@ namespace Program.Tests
         [Fact]
         public void KeyboardMovesTheSelection()
         {
+            KeyState.Hold(form.Text, "ctrl", () => tree.Click(gamma));
+            tree.Key(Keys.Down);
+            Assert.Same(alpha, tree.SelectedNode);
             tree.Click(alpha);
             tree.Key(Keys.Down);
             Assert.Same(beta, tree.SelectedNode);
@@ -108,6 +111,10 @@ namespace Program.Tests
             tree.Key(Keys.G);
             Assert.Same(gamma, tree.SelectedNode);
             Assert.Equal("Gamma", Texts(tree.SelectedNodes));
+            child.Text = "";
+            root.Text = "root";
+            tree.Key(Keys.R);
+            Assert.Same(root, tree.SelectedNode);
         }
 
         [Fact]
@@ -124,6 +131,13 @@ namespace Program.Tests
 
             Assert.True(tree.DeleteHelper(new ArrayList { beta }, null));
             Assert.Same(root, tree.SelectedNode);
+
+            CustomTreeNode other = new CustomTreeNode { Text = "Other" };
+            tree.Nodes.Add(other);
+            Assert.True(tree.DeleteHelper(new ArrayList { root }, null));
+            Assert.Same(other, tree.SelectedNode);
+            Assert.True(tree.DeleteHelper(new ArrayList { other }, null));
+            Assert.Empty(tree.Nodes);
         }
 
         [Fact]
@@ -158,6 +172,12 @@ namespace Program.Tests
             Assert.Equal("Gamma,Alpha,Beta", Texts(root.Nodes));
             Assert.True(tree.SortByPropertyHelper(root));
             Assert.Equal("Gamma,Beta,Alpha", Texts(root.Nodes));
+
+            CustomTreeNode delta = null;
+            Assert.True(tree.DeleteHelper(new ArrayList { gamma }, null));
+            Assert.True(tree.AddHelper(root, "Delta", "tagE", "Channel", "5", 0, true, ref delta, true));
+            Assert.True(tree.SortByPositionHelper(root));
+            Assert.Equal("Alpha,Beta,Delta", Texts(root.Nodes));
         }
 
         [Fact]
