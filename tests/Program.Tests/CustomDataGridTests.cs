@@ -239,8 +239,16 @@ namespace Program.Tests
             grid.Click(RowHeader(0));
             grid.Press(Keys.Shift | Keys.Down);
             Assert.Equal("0,1", Selected());
+            Assert.True(grid.IsSelected(1));
+            Assert.False(grid.IsSelected(2));
             grid.SelectRow(2);
             Assert.True(grid.IsSelected(2));
+
+            grid.Click(RowHeader(2));
+            grid.Press(Keys.Shift | Keys.Up);
+            Assert.Equal("1,2", Selected());
+            Assert.True(grid.IsSelected(1));
+            Assert.False(grid.IsSelected(0));
         }
 
         [Fact]

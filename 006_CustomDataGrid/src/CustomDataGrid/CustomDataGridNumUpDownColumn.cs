@@ -96,7 +96,8 @@ namespace CustomDataGrid
 				object value = this.GetColumnValueAtRow(source, rowNum);
 				string text = value.ToString(); 
 
-				g.FillRectangle(new SolidBrush(DataGridTableStyle.SelectionBackColor), bounds );
+				using(SolidBrush selectionBrush = new SolidBrush(DataGridTableStyle.SelectionBackColor))
+					g.FillRectangle(selectionBrush, bounds );
 				SizeF size = g.MeasureString(text, ((Control)this.TextBox).Font, this.Width, stringFormat);
 				int rowHeight = (int)Math.Ceiling(size.Height) ; 
 				
@@ -108,7 +109,7 @@ namespace CustomDataGrid
 				
 				this.RowHeights.Add(rowHeight);
 				//Draw the text
-				g.DrawString(value.ToString( ), ((CustomDataGrid)this.DataGridTableStyle.DataGrid).Font , new SolidBrush(Color.White), xPos , yPos );
+				g.DrawString(value.ToString( ), ((CustomDataGrid)this.DataGridTableStyle.DataGrid).Font , Brushes.White, xPos , yPos );
 			}
 			else
 			{
@@ -137,6 +138,7 @@ namespace CustomDataGrid
 			}
             if(this.currentColumn == originalTable.Columns.Count - 1)
 				this.UpdateRowHeight(rowNum);
+			stringFormat.Dispose();
 		}
 
 		private void HandleScroll(object sender, EventArgs e)

@@ -107,7 +107,8 @@ namespace CustomDataGrid
 			{
 				object objValue=GetColumnValueAtRow(source,rowNum);
 				objValue.ToString();
-				g.FillRectangle(new SolidBrush(this.DataGridTableStyle.SelectionBackColor),bounds);
+				using(SolidBrush selectionBrush=new SolidBrush(this.DataGridTableStyle.SelectionBackColor))
+					g.FillRectangle(selectionBrush,bounds);
 					object objString=GetColumnValueAtRow(source,rowNum);
 					string textBoxString;
 					if(objString==null)
@@ -130,7 +131,7 @@ namespace CustomDataGrid
 					int textHeight=(int)Math.Ceiling(textSize.Height);
 					this.RowHeights.Add(textHeight);
 
-					g.DrawString(textBoxString,TextBox.Font,new SolidBrush(Color.White),paintRect,strFormat);
+					g.DrawString(textBoxString,TextBox.Font,Brushes.White,paintRect,strFormat);
 			}
 			else
 			{
@@ -167,7 +168,7 @@ namespace CustomDataGrid
 				
 					((CustomDataGrid)this.DataGridTableStyle.DataGrid).DataGridHeight=0;
 
-					g.DrawString(textBoxString,TextBox.Font,new SolidBrush(Color.Black),paintRect,strFormat);
+					g.DrawString(textBoxString,TextBox.Font,Brushes.Black,paintRect,strFormat);
 					isPainted=true;
 			}
 
@@ -180,6 +181,7 @@ namespace CustomDataGrid
 			{
 				ResetHeight();
 			}			
+			strFormat.Dispose();
 		}
 
 		private void HandleScroll(object sender,EventArgs e)
@@ -363,6 +365,7 @@ namespace CustomDataGrid
 				textBoxControl.Leave-=new EventHandler(CustomTextBoxLeave);
 
 				textBoxControl.KeyPress-=new KeyPressEventHandler(CustomTextBoxKeyPress);
+				textBoxControl.KeyDown-=new KeyEventHandler(CustomTextBoxKeyDown);
 
 				textBoxControl.LocationChanged-=new EventHandler(CustomTextBoxLocationChanged);
 				textBoxControl.MouseUp -=new MouseEventHandler(CustomTextBoxMouseUp);

@@ -670,6 +670,7 @@ namespace CustomDataGrid
             catch (Exception e)
             {
                 string strMessage = e.Message;
+                this.isLoading = false;
 
                 return false;
             }
@@ -2041,7 +2042,7 @@ namespace CustomDataGrid
                                 AddSelectedItem(this.CurrentRowIndex - 1);
                                 this.CurrentRowIndex -= 1;
 
-                                this.SelectRow(this.CurrentRowIndex - 1);
+                                this.SelectRow(this.CurrentRowIndex);
                             }
                             else
                             {
@@ -2054,7 +2055,7 @@ namespace CustomDataGrid
                         {
                             selectedRowNumbers.Remove(this.CurrentRowIndex);
                             this.CurrentRowIndex -= 1;
-                            this.SelectRow(this.CurrentRowIndex - 1);
+                            this.SelectRow(this.CurrentRowIndex);
                         }
                         
                         return true;
@@ -2087,7 +2088,7 @@ namespace CustomDataGrid
                                 AddSelectedItem(this.CurrentRowIndex + 1);
                                 this.CurrentRowIndex += 1;
 
-                                this.SelectRow(this.CurrentRowIndex + 1);
+                                this.SelectRow(this.CurrentRowIndex);
                             }
                             else
                             {
@@ -2099,7 +2100,7 @@ namespace CustomDataGrid
                         {
                             selectedRowNumbers.Remove(this.CurrentRowIndex);
                             this.CurrentRowIndex += 1;
-                            this.SelectRow(this.CurrentRowIndex + 1);
+                            this.SelectRow(this.CurrentRowIndex);
                         }
 
                         return true;                        
@@ -2920,7 +2921,7 @@ namespace CustomDataGrid
 
             if (toBeSorted.Columns[sortByCol].DataType.ToString().Equals("System.Int32"))
                 testValueInt = true;
-            if (toBeSorted.Columns[sortByCol].DataType.ToString().Equals("double"))
+            if (toBeSorted.Columns[sortByCol].DataType.ToString().Equals("System.Double"))
                 testValueDouble = true;
 
             for (int x = 0; x < toBeSorted.Rows.Count; x++)
@@ -3174,6 +3175,7 @@ namespace CustomDataGrid
             temp.DataSource = this.DataSource;
 
             MethodInfo mi = temp.GetType().GetMethod(GETDATAGRIDROWS_METHOD, (BindingFlags.IgnoreCase | BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.FlattenHierarchy));
+            temp.Dispose();
 
             System.Array drows = (System.Array)mi.Invoke(this, null);
 
@@ -3308,7 +3310,7 @@ namespace CustomDataGrid
                                                                                         ((DraggedDataGridRow)draggedRowImages[i]).CurrentRegion.X,
                                                                                         ((DraggedDataGridRow)draggedRowImages[i]).CurrentRegion.Y);
 
-                            Pen boundingPen = new Pen(new SolidBrush(Color.FromArgb(100, 200, 200, 230)), 2);
+                            Pen boundingPen = new Pen(Color.FromArgb(100, 200, 200, 230), 2);
                             SolidBrush boundingInsetBrush = new SolidBrush(Color.FromArgb(50, 200, 200, 255));
                             graphics.FillRectangle(boundingInsetBrush,
                                                    ((DraggedDataGridRow)draggedRowImages[i]).CurrentRegion.X,
@@ -3439,7 +3441,7 @@ namespace CustomDataGrid
             Bitmap drawImage = new Bitmap(this.Width, this.currentRowHeight, PixelFormat.Format32bppRgb);
             Graphics gDrawImage = Graphics.FromImage(drawImage);
 
-            gDrawImage.FillRectangle(new SolidBrush(Color.White), 0, 0, this.Width, this.currentRowHeight);
+            gDrawImage.FillRectangle(Brushes.White, 0, 0, this.Width, this.currentRowHeight);
 
             try
             {

@@ -347,7 +347,8 @@ namespace CustomDataGrid
 
                 String ValueString = Value.ToString();
 
-                g.FillRectangle(new SolidBrush(this.DataGridTableStyle.SelectionBackColor), bounds);
+                using (SolidBrush selectionBrush = new SolidBrush(this.DataGridTableStyle.SelectionBackColor))
+                    g.FillRectangle(selectionBrush, bounds);
                 // paint the fore colored text
                 object o = this.GetColumnValueAtRow(source, rowNum);
                 string columnValue;
@@ -371,7 +372,7 @@ namespace CustomDataGrid
                 this.RowHeights.Add(RowHeight);
 
                 g.DrawString(columnValue, TextBox.Font,
-                    new SolidBrush(System.Drawing.Color.White), rect, drawFormat);
+                    Brushes.White, rect, drawFormat);
             }
             else
             {
@@ -380,7 +381,7 @@ namespace CustomDataGrid
                     this.dataGridControl = this.DataGridTableStyle.DataGrid;
                 }
 
-                g.FillRectangle(new SolidBrush(System.Drawing.Color.White), bounds);
+                g.FillRectangle(Brushes.White, bounds);
 
                 // paint the fore colored text
                 object o = this.GetColumnValueAtRow(source, rowNum);
@@ -419,7 +420,7 @@ namespace CustomDataGrid
 
                 g.FillRectangle(e.BackBrush, bounds.X, bounds.Y, bounds.Width, bounds.Height);
                 g.DrawString(columnValue, TextBox.Font,
-                    new SolidBrush(System.Drawing.Color.Black), rect, drawFormat);
+                    Brushes.Black, rect, drawFormat);
                 isPainted = true;
             }
 
@@ -574,6 +575,8 @@ namespace CustomDataGrid
                 this.comboBoxControl.KeyDown -= new KeyEventHandler(ComboBoxKeyDown);
                 this.comboBoxControl.SelectedValueChanged -= new EventHandler(ComboBoxValueChanged);
                 this.comboBoxControl.Enter -= new EventHandler(this.ComboBoxEnter);
+                this.comboBoxControl.GotFocus -= new EventHandler(ComboBoxGotFocus);
+                this.DataGridTableStyle.DataGrid.Scroll -= new EventHandler(this.HandleScroll);
 
                 this.comboBoxControl.Parent = null;
 
