@@ -180,11 +180,12 @@ namespace RegistryAccess
 			{
 				hKey = Registry.LocalMachine.OpenSubKey(strKeyPath);
 			}
-			string[] strSubKeys = hKey == null ? new string[0] : hKey.GetSubKeyNames();
-			if (hKey != null)
+			if (hKey == null)
 			{
-				hKey.Close();
+				return new string[0];
 			}
+			string[] strSubKeys = hKey.GetSubKeyNames();
+			hKey.Close();
 			return strSubKeys;
 		}
 
