@@ -134,7 +134,7 @@ namespace CommunicationController
 			if(uiRetVal != (UInt32)constants.CC_ID.CC_NO_ERROR)
 			{
 				// throw custom exception
-				CCustomException oX = CCustomExceptionHandler.CreateException(594u, this.GetType().ToString(), "IOControl(BSTR)", Environment.StackTrace.ToString());
+				CCustomException oX = CCustomExceptionHandler.CreateException((uint)CCustomException.HRESULT.READFAILURE, this.GetType().ToString(), "IOControl(BSTR)", Environment.StackTrace.ToString());
 				throw oX; 
 			}
 
@@ -147,7 +147,7 @@ namespace CommunicationController
 			catch(Exception)
 			{
 				// throw custom exception
-				CCustomException oX = CCustomExceptionHandler.CreateException(1363u, this.GetType().ToString(), "IOControl(BSTR)", Environment.StackTrace.ToString()); 
+				CCustomException oX = CCustomExceptionHandler.CreateException((uint)CCustomException.HRESULT.S_MARSHAL_BUFFER_FAIL, this.GetType().ToString(), "IOControl(BSTR)", Environment.StackTrace.ToString()); 
 				throw oX; 
 			}
 		}
@@ -187,7 +187,7 @@ namespace CommunicationController
 					WrapRadioCodeplug.ReleaseMem(pCppBuffer);
 
 					// throw custom exception
-					CCustomException oX = CCustomExceptionHandler.CreateException(1366u, this.GetType().ToString(), "ReadPartition..", Environment.StackTrace.ToString());
+					CCustomException oX = CCustomExceptionHandler.CreateException((uint)CCustomException.HRESULT.S_ALLOC_MEM_FAIL, this.GetType().ToString(), "ReadPartition..", Environment.StackTrace.ToString());
 					throw oX; 
 				}
 
@@ -202,7 +202,7 @@ namespace CommunicationController
 					WrapRadioCodeplug.ReleaseMem(pCppBuffer);
 
 					// throw custom exception
-					CCustomException oX = CCustomExceptionHandler.CreateException(1363u, this.GetType().ToString(), "ReadPartition...", Environment.StackTrace.ToString());
+					CCustomException oX = CCustomExceptionHandler.CreateException((uint)CCustomException.HRESULT.S_MARSHAL_BUFFER_FAIL, this.GetType().ToString(), "ReadPartition...", Environment.StackTrace.ToString());
 					throw oX; 
 				}
 
@@ -217,7 +217,7 @@ namespace CommunicationController
 			catch(Exception)
 			{
 				// throw custom exception
-				CCustomException oX = CCustomExceptionHandler.CreateException(594u, this.GetType().ToString(), "ReadPartition....", Environment.StackTrace.ToString());
+				CCustomException oX = CCustomExceptionHandler.CreateException((uint)CCustomException.HRESULT.READFAILURE, this.GetType().ToString(), "ReadPartition....", Environment.StackTrace.ToString());
 				throw oX; 
 			}
 		}

@@ -24,7 +24,7 @@ namespace CommunicationController
 			m_alDeviceList = new ArrayList();
 			if(m_alDeviceList == null)
 			{
-				CCustomException oX = CCustomExceptionHandler.CreateException(1646u, this.GetType().ToString(), "CSerialTransportController", Environment.StackTrace.ToString());
+				CCustomException oX = CCustomExceptionHandler.CreateException((uint)CCustomException.HRESULT.FAIL_TO_CREATE_INS, this.GetType().ToString(), "CSerialTransportController", Environment.StackTrace.ToString());
 				throw oX;
 			}
 		}
@@ -101,7 +101,7 @@ namespace CommunicationController
 			if(uiRetVal != (UInt32)constants.CC_ID.CC_NO_ERROR)
 			{
 				// throw custom exception
-				CCustomException oX = CCustomExceptionHandler.CreateException(595u, this.GetType().ToString(), "Open", Environment.StackTrace.ToString());
+				CCustomException oX = CCustomExceptionHandler.CreateException((uint)CCustomException.HRESULT.CONNECTFAILURE, this.GetType().ToString(), "Open", Environment.StackTrace.ToString());
 				throw oX;
 			}
 			return;

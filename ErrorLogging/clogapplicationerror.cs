@@ -37,7 +37,7 @@ namespace ErrorLogging
             [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.LPTStr)] string strMessage,
             [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.LPTStr)] string strStackTrace) {
             if (m_objEventLog == null) {
-                return 1367u;
+                return (uint)custom_exception.CCustomException.HRESULT.S_NOT_FOUND_EVENTSOURCE;
             }
             UInt32 uiLevel;
             try

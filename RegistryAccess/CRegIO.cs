@@ -156,15 +156,15 @@ namespace RegistryAccess
 			}
 			catch(System.NullReferenceException)
 			{
-				errorID=1368;
+				errorID=(uint)CCustomException.HRESULT.S_INEXISTENT_REGISTRY_PATH;
 			}
 			catch(System.ArgumentException)
 			{
-				errorID=1369;
+				errorID=(uint)CCustomException.HRESULT.S_INEXISTENT_REGISTRY_VALUE;
 			}
 			catch(System.FormatException)
 			{
-				errorID=1370;	
+				errorID=(uint)CCustomException.HRESULT.S_UNCOMPATIBLE_REGISTRY_VALUE;	
 			}
 			if(errorID!=0)
 			{
@@ -224,20 +224,20 @@ namespace RegistryAccess
 				hKey.Close();
 				if(null==objRegValue)
 				{
-					errorID=1369;
+					errorID=(uint)CCustomException.HRESULT.S_INEXISTENT_REGISTRY_VALUE;
 				}
 			}
 			catch(System.NullReferenceException)
 			{
-				errorID=1368;
+				errorID=(uint)CCustomException.HRESULT.S_INEXISTENT_REGISTRY_PATH;
 			}
 			catch(System.ArgumentException)
 			{
-				errorID=1369;
+				errorID=(uint)CCustomException.HRESULT.S_INEXISTENT_REGISTRY_VALUE;
 			}
 			catch(System.FormatException)
 			{
-				errorID=1370;	
+				errorID=(uint)CCustomException.HRESULT.S_UNCOMPATIBLE_REGISTRY_VALUE;	
 			}
 			if(errorID!=0)
 			{
@@ -262,12 +262,12 @@ namespace RegistryAccess
 				}
 				else
 				{
-					errorID=1374;
+					errorID=(uint)CCustomException.HRESULT.S_CREATE_REGKEY_FAILED;
 				}
 			}
 			catch(Exception)
 			{
-				errorID=1374;
+				errorID=(uint)CCustomException.HRESULT.S_CREATE_REGKEY_FAILED;
 			}
 			if(errorID!=0)
 			{
