@@ -1845,9 +1845,9 @@ namespace CustomTreeView
 					int			iRet = 0;
 					CustomTreeNode node1 = (CustomTreeNode)x;
 					CustomTreeNode node2 = (CustomTreeNode)y;
-					int	iXIs0AndYIs1 = node1.Enabled ? 0: 1;
-					int	iXIs1AndYIs0 = node2.Enabled ? 0: 1;
-					iRet =	(iXIs0AndYIs1 - iXIs1AndYIs0)*1073741823+(node1.Position - node2.Position);
+					int	iXDisabled = node1.Enabled ? 0: 1;
+					int	iYDisabled = node2.Enabled ? 0: 1;
+					iRet =	(iXDisabled - iYDisabled)*1073741823+(node1.Position - node2.Position);
                     return iRet;
 
                 }

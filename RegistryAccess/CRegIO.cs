@@ -252,10 +252,10 @@ namespace RegistryAccess
 		{
 			RegistryKey hKey = null;
 			uint errorID=0;
-			string QuestionMarkPath = strKeyPath + @"\" + strKeyName;
+			string strSubKeyPath = strKeyPath + @"\" + strKeyName;
 			try
 			{
-				hKey = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(QuestionMarkPath);
+				hKey = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(strSubKeyPath);
 				if(hKey!=null)
 				{
 					return hKey;
@@ -288,9 +288,9 @@ namespace RegistryAccess
 			catch(Exception)
 			{
 			}
-			string QuestionMarkSubPath = strKeyPath +@"\"+strKeyName;
-			RegistryKey hMachineKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(QuestionMarkSubPath);
-			RegistryKey hUserKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(QuestionMarkSubPath,true);
+			string strSubKeyPath = strKeyPath +@"\"+strKeyName;
+			RegistryKey hMachineKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(strSubKeyPath);
+			RegistryKey hUserKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(strSubKeyPath,true);
 			string[] ValueNames = hMachineKey.GetValueNames();
  
 			foreach (string strValueName in ValueNames)
@@ -329,35 +329,35 @@ namespace RegistryAccess
 			catch(Exception)
 			{
 			}
-			string QuestionMarkSubPath = strKeyPath+@"\"+strKeyName;
-			RegistryKey hMachineKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(QuestionMarkSubPath);
+			string strSubKeyPath = strKeyPath+@"\"+strKeyName;
+			RegistryKey hMachineKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(strSubKeyPath);
 			string[] SubKeys = hMachineKey.GetSubKeyNames();
 			hMachineKey.Close();
 			foreach (string strSubKey in SubKeys)
 			{
 				try
 				{
-					Microsoft.Win32.Registry.CurrentUser.CreateSubKey(QuestionMarkSubPath+@"\"+strSubKey).Close();
+					Microsoft.Win32.Registry.CurrentUser.CreateSubKey(strSubKeyPath+@"\"+strSubKey).Close();
 				}
 				catch(Exception)
 				{
 				}
 				
-				MergeRegValuesToCurrentUserHive(QuestionMarkSubPath,strSubKey);	
+				MergeRegValuesToCurrentUserHive(strSubKeyPath,strSubKey);	
 			}
 		}
 		
 		internal static void MergeAllSubKeysAndRegValues(string strKeyPath,string strKeyName)
 		{
-			string QuestionMarkSubPath = strKeyPath + @"\" + strKeyName;			
-			Microsoft.Win32.Registry.CurrentUser.CreateSubKey(QuestionMarkSubPath).Close();
+			string strSubKeyPath = strKeyPath + @"\" + strKeyName;			
+			Microsoft.Win32.Registry.CurrentUser.CreateSubKey(strSubKeyPath).Close();
 			MergeRegValuesToCurrentUserHive(strKeyPath,strKeyName);
-			RegistryKey hMachineKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(QuestionMarkSubPath);
+			RegistryKey hMachineKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(strSubKeyPath);
 			string[] SubKeys = hMachineKey.GetSubKeyNames();
 			hMachineKey.Close();
 			foreach (string strSubKey in SubKeys)
 			{
-				MergeAllSubKeysAndRegValues(QuestionMarkSubPath,strSubKey);
+				MergeAllSubKeysAndRegValues(strSubKeyPath,strSubKey);
 			}
 		}
 	}

@@ -103,7 +103,7 @@ namespace RegistryAccess
 		void GetXMLHelpFile(string LanguageID, ref string XMLHelpFilePathAndName);
 
 		//"Determines if the a language has to display in RTL Manner"
-		void IsRightToLeftLayout(string strLanguageID,ref bool strRightToLeft);
+		void IsRightToLeftLayout(string strLanguageID,ref bool bRightToLeft);
 
 		void GetLanguageChoices(ref ArrayList alLanguagesID, ref ArrayList alLanguageName );
 
@@ -392,9 +392,9 @@ namespace RegistryAccess
 			XMLHelpFilePathAndName = System.Convert.ToString(GetValue(CRegIO.STRREGPATHLANGUAGE, CRegIO.STRREGNAMEHELPXMLFILENAME, LanguageID));
 		}
 
-		public void IsRightToLeftLayout(string strLanguageID, ref bool strRightToLeft)
+		public void IsRightToLeftLayout(string strLanguageID, ref bool bRightToLeft)
 		{
-			strRightToLeft = GetFlag(CRegIO.STRREGPATHLANGUAGE, CRegIO.STRREGNAMERTL, strLanguageID);
+			bRightToLeft = GetFlag(CRegIO.STRREGPATHLANGUAGE, CRegIO.STRREGNAMERTL, strLanguageID);
 		}
 
 		public void GetLanguageChoices(ref ArrayList alLanguagesID, ref ArrayList alLanguageName)
