@@ -199,9 +199,7 @@ namespace custom_exception
 
         public static string MapErrorIdToString(int ErrorID)
         {
-            string retValue = null;
-            retValue = ((HRESULT)ErrorID).ToString();
-            return retValue;
+            return ((HRESULT)ErrorID).ToString();
         }
 
 
@@ -242,10 +240,7 @@ namespace custom_exception
 
         public static bool IsInternalID(uint ErrorID)
         {
-            if (ErrorID >= 0x01000)
-                return ErrorID >= 0x01000;
-            else
-                return false;
+            return ErrorID >= 0x01000;
         }
         public enum HRESULT
         {
