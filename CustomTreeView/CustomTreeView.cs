@@ -314,7 +314,7 @@ namespace CustomTreeView
 				return;
 			}
 		
-			if (!e.Control && e.KeyValue >= (char)'A' && e.KeyValue <= (char)'Z')
+			if (!e.Control && e.KeyValue >= 'A' && e.KeyValue <= 'Z')
 			{
 				CustomTreeNode startTreeNode;
 				startTreeNode = (CustomTreeNode)this.m_tCurrentClickedNode.NextVisibleNode;
@@ -458,7 +458,7 @@ namespace CustomTreeView
 
 		protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
 		{
-			if(msg.Msg!=0x100 && msg.Msg!=0x104)
+			if(msg.Msg!=Win32.WM_KEYDOWN && msg.Msg!=Win32.WM_SYSKEYDOWN)
 				return	base.ProcessCmdKey(ref msg, keyData);
 
 			Keys keycode = keyData&Keys.KeyCode;
@@ -569,8 +569,8 @@ namespace CustomTreeView
 				//Multiple selection (Ctrl and Shift)
 				if(e.Button == MouseButtons.Left)
 				{
-					bool Control = (((int)ModifierKeys) == (int)Keys.Control) && MultipleSelection ;
-					bool Shift = (((int)ModifierKeys) == (int)Keys.Shift) && MultipleSelection;
+					bool Control = (ModifierKeys == Keys.Control) && MultipleSelection ;
+					bool Shift = (ModifierKeys == Keys.Shift) && MultipleSelection;
 					m_tLastNode		 = m_tCurrentClickedNode;
 					if(m_tCollectionOfNodes == null || (m_tCollectionOfNodes.Count == 0 
 						&& (Shift || Control)))
@@ -1557,7 +1557,7 @@ namespace CustomTreeView
 
 		protected CustomTreeNode ScrollTreeNode(int x, int y)
 		{
-			CustomTreeNode currentVisibleNode = (CustomTreeNode)m_tCurrentClickedNode;
+			CustomTreeNode currentVisibleNode = m_tCurrentClickedNode;
 			Point testPoint = new Point (x,y);
 			testPoint = this.PointToClient(testPoint);
 

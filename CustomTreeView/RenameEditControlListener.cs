@@ -20,7 +20,7 @@ namespace CustomTreeView
         public RenameEditControlListener(CustomTreeView parent)
         {
             this.parent = parent;
-            this.menuIDs = new System.Collections.ArrayList((parent.RenameContextMenu as Menu).MenuItems.Count);
+            this.menuIDs = new System.Collections.ArrayList(parent.RenameContextMenu.MenuItems.Count);
             this.GetMenuItemID();
         }
 
@@ -159,8 +159,8 @@ namespace CustomTreeView
                 Win32.RECT r = new Win32.RECT();
                 Win32.GetWindowRect(this.Handle, ref r);
 
-                x = r.left + (int)Math.Floor((double)((r.right - r.left) / 2));
-                y = r.top + (int)Math.Floor((double)((r.bottom - r.top) / 2));
+                x = r.left + (r.right - r.left) / 2;
+                y = r.top + (r.bottom - r.top) / 2;
             }
             else
             {
