@@ -451,8 +451,6 @@ namespace CustomDataGrid
 
                 for (int x = 0; x < CtrlArray.Length; x++)
                 {
-                    CtrlArray[x].GetType().ToString();
-
                     if (CtrlArray[x].GetType().Equals(typeof(CustomTextBox.CCustomTextBox)))
                     {
                         CustomDataGridCustomTextBoxColumn col = new CustomDataGridCustomTextBoxColumn(CtrlArray[x], x);
@@ -464,7 +462,6 @@ namespace CustomDataGrid
                         float w = g.MeasureString(CtrlArray[x].Name, this.Font).Width;
                         g.Dispose();
 
-                        int wid = (int)Math.Ceiling(w);
                         col.Width = CtrlArray[x].Width + 5; // +5 to avoid cell contents from being clipped
                         fixedColumnWidth.Add(CtrlArray[x].Width + 5);
                         col.Alignment = (HorizontalAlignment)this.stringAlignment[x];
@@ -500,11 +497,9 @@ namespace CustomDataGrid
                         col.HeaderText = (string)CtrlArray[x].Tag;
 
                         Graphics g = this.CreateGraphics();
-                        g.MeasureString(((CheckBox)(CtrlArray[x])).Name, this.Font);
                         float w = g.MeasureString(((CheckBox)(CtrlArray[x])).Name, this.Font).Width;
                         g.Dispose();
 
-                        int wid = (int)Math.Ceiling(w);
                         col.Width = CtrlArray[x].Width;
                         fixedColumnWidth.Add(CtrlArray[x].Width);
                         col.AllowNull = false;
@@ -527,11 +522,9 @@ namespace CustomDataGrid
                         col.HeaderText = (string)CtrlArray[x].Tag;
 
                         Graphics g = this.CreateGraphics();
-                        g.MeasureString(((ComboBox)CtrlArray[x]).Name, this.Font);
                         float w = g.MeasureString(((ComboBox)CtrlArray[x]).Name, this.Font).Width;
                         g.Dispose();
 
-                        int wid = (int)Math.Ceiling(w);
                         col.Width = CtrlArray[x].Width;
                         fixedColumnWidth.Add(CtrlArray[x].Width);
                         col.NullText = string.Empty;
@@ -569,11 +562,9 @@ namespace CustomDataGrid
                         col.HeaderText = (string)CtrlArray[x].Tag;
 
                         Graphics g = this.CreateGraphics();
-                        g.MeasureString(((NumericUpDown)CtrlArray[x]).Name, this.Font);
                         float w = g.MeasureString(((NumericUpDown)CtrlArray[x]).Name, this.Font).Width;
                         g.Dispose();
 
-                        int wid = (int)Math.Ceiling(w);
                         col.Width = CtrlArray[x].Width;
                         fixedColumnWidth.Add(CtrlArray[x].Width);
                         col.Alignment = (HorizontalAlignment)this.stringAlignment[x];
@@ -667,9 +658,8 @@ namespace CustomDataGrid
 
                 return true;
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                string strMessage = e.Message;
                 this.isLoading = false;
 
                 return false;
@@ -1852,7 +1842,7 @@ namespace CustomDataGrid
             this.Invalidate();
         }
 
-        protected override void OnMouseMove(System.Windows.Forms.MouseEventArgs e) //(1.1) Mouse Drag drop Updates
+        protected override void OnMouseMove(System.Windows.Forms.MouseEventArgs e)
         {
             HitTestInfo hitTestInfo = this.HitTest(e.X, e.Y);
             this.mouseMoveRow = hitTestInfo.Row;
@@ -1879,7 +1869,7 @@ namespace CustomDataGrid
 
             if (this.VisibleColumnCount > 0 && this.VisibleRowCount > 0)
             {
-                if (this.HitTest(e.X, e.Y).Type == DataGrid.HitTestType.Cell)//(1.2) Mouse Drag drop Updates
+                if (this.HitTest(e.X, e.Y).Type == DataGrid.HitTestType.Cell)
                 {
                     if (this.mouseMoveRow >= 0 && this.mouseMoveRow <= this.VisibleRowCount - 1 &&
                         this.mouseMoveCol >= 0 && this.mouseMoveCol <= this.VisibleColumnCount - 1)
@@ -1967,7 +1957,7 @@ namespace CustomDataGrid
         protected override bool ProcessDialogKey(Keys keyData)
         {
             // the grid cannot be editable if there is no data in it.
-            if (tableData.Rows.Count > 0)  //(2.1) Press Ctrl+A on empty datagrid causes exception
+            if (tableData.Rows.Count > 0)  // Press Ctrl+A on empty datagrid causes exception
             {
                 switch (keyData)
                 {
@@ -2171,7 +2161,7 @@ namespace CustomDataGrid
                     this.NavigateKeyPress(keyData, ref isHandled, ref isHandle);
 
                     this.ClearSelectedItems();
-                    this.Invalidate();//(1.3)  Mouse Drag drop Updates.
+                    this.Invalidate();
                     if (isHandled)
                     {
                         return true;
@@ -2192,7 +2182,7 @@ namespace CustomDataGrid
 
             if (tableData.Rows.Count > 0)
             {
-                if (m.Msg == WM_KEYDOWN || m.Msg == WM_SYSKEYDOWN || m.Msg == WM_KEYDOWN)
+                if (m.Msg == WM_KEYDOWN || m.Msg == WM_SYSKEYDOWN)
                 {
                     if (IsNavigateKey(keyCode))
                     {
@@ -2242,14 +2232,14 @@ namespace CustomDataGrid
 
         protected override bool ProcessCmdKey(ref System.Windows.Forms.Message msg, Keys keyData)
         {
-            if (tableData.Rows.Count > 0)  //(3.1) Press Ctrl+A on empty datagrid causes exception.
+            if (tableData.Rows.Count > 0)  // Press Ctrl+A on empty datagrid causes exception.
             {
                 if (msg.Msg == WM_KEYDOWN)
                 {
                     Keys modifiers = keyData & Keys.Modifiers;
                     Keys key = keyData & Keys.KeyCode;
 
-                    if ((int)modifiers == 0x20000)
+                    if (modifiers == Keys.Control)
                     {
                         switch (key)
                         {
@@ -2371,9 +2361,9 @@ namespace CustomDataGrid
                     Keys modifiers = keyData & Keys.Modifiers;
                     Keys key = keyData & Keys.KeyCode;
 
-                    if (modifiers == Keys.None || (int)modifiers == 0x10000)
+                    if (modifiers == Keys.None || modifiers == Keys.Shift)
                     {
-                        if ((int)modifiers == 0x10000)
+                        if (modifiers == Keys.Shift)
                         {
                             switch (key)
                             {

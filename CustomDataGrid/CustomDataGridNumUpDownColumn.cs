@@ -98,14 +98,14 @@ namespace CustomDataGrid
 
 				using(SolidBrush selectionBrush = new SolidBrush(DataGridTableStyle.SelectionBackColor))
 					g.FillRectangle(selectionBrush, bounds );
-				SizeF size = g.MeasureString(text, ((Control)this.TextBox).Font, this.Width, stringFormat);
+				SizeF size = g.MeasureString(text, this.TextBox.Font, this.Width, stringFormat);
 				int rowHeight = (int)Math.Ceiling(size.Height) ; 
 				
 				int yPos = bounds.Y + (bounds.Height/2) - ((CustomDataGrid)this.DataGridTableStyle.DataGrid).Font.Height/2;
 
 				//try to find the middle for the text
 				float InkWidth = g.MeasureString ( text, ((CustomDataGrid)this.DataGridTableStyle.DataGrid).Font ).Width ;
-				int xPos = (int)bounds.X + ((int)bounds.Width  - (int)InkWidth)/2 ;
+				int xPos = bounds.X + (bounds.Width  - (int)InkWidth)/2 ;
 				
 				this.RowHeights.Add(rowHeight);
 				//Draw the text
@@ -122,7 +122,7 @@ namespace CustomDataGrid
 					SetNumCellFormat(this, myArgs); 
 			
 				g.FillRectangle (myArgs.BackBrush, bounds.X, bounds.Y, bounds.Width, bounds.Height ); 
-				SizeF size = g.MeasureString(text, ((Control)this.TextBox).Font, this.Width, stringFormat);
+				SizeF size = g.MeasureString(text, this.TextBox.Font, this.Width, stringFormat);
 				int rowHeight = (int)Math.Ceiling(size.Height) ; 
 				this.RowHeights.Add(rowHeight);
 				
@@ -131,7 +131,7 @@ namespace CustomDataGrid
 
 				//try to find the middle for the text
 				float InkWidth = g.MeasureString ( text, font ).Width;
-				int xPos = (int)bounds.X + ((int)bounds.Width  - (int)InkWidth)/2; 
+				int xPos = bounds.X + (bounds.Width  - (int)InkWidth)/2; 
 
 				g.DrawString (text, font, Brushes.Black, xPos, yPos);
 
