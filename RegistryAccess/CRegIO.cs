@@ -281,14 +281,14 @@ namespace RegistryAccess
 
 		internal static void MergeRegValuesToCurrentUserHive(string strKeyPath,string strKeyName)
 		{	
+			string strSubKeyPath = strKeyPath +@"\"+strKeyName;
 			try
 			{
-				Microsoft.Win32.Registry.CurrentUser.CreateSubKey(strKeyPath+@"\"+strKeyName).Close();
+				Microsoft.Win32.Registry.CurrentUser.CreateSubKey(strSubKeyPath).Close();
 			}
 			catch(Exception)
 			{
 			}
-			string strSubKeyPath = strKeyPath +@"\"+strKeyName;
 			RegistryKey hMachineKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(strSubKeyPath);
 			RegistryKey hUserKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(strSubKeyPath,true);
 			string[] ValueNames = hMachineKey.GetValueNames();
@@ -322,14 +322,14 @@ namespace RegistryAccess
 
 		internal static void MergeSubKeysToCurrentUserHive(string strKeyPath,string strKeyName)
 		{	
+			string strSubKeyPath = strKeyPath+@"\"+strKeyName;
 			try
 			{	
-				Microsoft.Win32.Registry.CurrentUser.CreateSubKey(strKeyPath+@"\"+strKeyName).Close();
+				Microsoft.Win32.Registry.CurrentUser.CreateSubKey(strSubKeyPath).Close();
 			}
 			catch(Exception)
 			{
 			}
-			string strSubKeyPath = strKeyPath+@"\"+strKeyName;
 			RegistryKey hMachineKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(strSubKeyPath);
 			string[] SubKeys = hMachineKey.GetSubKeyNames();
 			hMachineKey.Close();
