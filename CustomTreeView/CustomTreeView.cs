@@ -1117,6 +1117,12 @@ namespace CustomTreeView
 				NodeChanged				= true;
 				paintSelectedNodes();
 			}
+			else if(highlightedafterdelete == null)
+			{
+				m_tCollectionOfNodes.Clear();
+				m_tCurrentClickedNode = null;
+				m_tFirstNode	= null;
+			}
 			return true;
 			}
 			catch(System.Exception)

@@ -138,6 +138,9 @@ namespace Program.Tests
             Assert.Same(other, tree.SelectedNode);
             Assert.True(tree.DeleteHelper(new ArrayList { other }, null));
             Assert.Empty(tree.Nodes);
+            tree.Key(Keys.Z);
+            Assert.Null(tree.SelectedNode);
+            Assert.Empty(tree.SelectedNodes);
         }
 
         [Fact]
